@@ -28,9 +28,9 @@ namespace System.Windows.Controls
     {
         public List<RowDefinition> RowDefinitions { get; } = new List<RowDefinition>();
 
+        // Placing an element in its row is the renderer's work.
         public static void SetRow(UIElement element, int value)
         {
-            element.Row = value;
         }
     }
 

@@ -100,8 +100,6 @@ namespace System.Windows
 
         public Media.Transform RenderTransform { get; set; }
 
-        internal int Row { get; set; }
-
         internal virtual IEnumerable<UIElement> Items => new UIElement[0];
 
         public event RoutedEventHandler Loaded;
