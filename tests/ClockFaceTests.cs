@@ -129,6 +129,7 @@ namespace ClockFace.Tests
             Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application ", report);
             Assert.EndsWith("\");", report);
             Assert.NotNull(page.hourAnimation.From);
+            Assert.NotEmpty(page.digitalClock.Text);
 
             Start(new() { ["UTCoffset"] = "2\"" });
             Deployment.Current.Dispatcher.Run(TimeSpan.Zero);
