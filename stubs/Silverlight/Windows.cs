@@ -104,7 +104,7 @@ namespace System.Windows
 
         public event RoutedEventHandler Loaded;
 
-        // The element is loaded before what it holds, each handler on its own.
+        // The element is loaded before what it holds, each on its own.
         internal void RaiseLoaded()
         {
             Application.Run(() => Loaded?.Invoke(this, new RoutedEventArgs()));
