@@ -21,7 +21,7 @@ namespace System.Windows.Threading
             DateTime end = DateTime.UtcNow + time;
             while (true)
             {
-                foreach (DispatcherTimer timer in Timers.ToArray())
+                foreach (DispatcherTimer timer in Timers)
                 {
                     if (timer.Due <= DateTime.UtcNow)
                     {
