@@ -17,7 +17,7 @@ foreach (string pair in (args.Length > 0 ? args[0] : "").Split(',', StringSplitO
 var app = new ClockFace.App();
 app.Start(initParams);
 Deployment.Current.Dispatcher.Run(TimeSpan.FromSeconds(args.Length > 1 ? double.Parse(args[1]) : 0));
-Print("RootVisual", app.RootVisual, "");
+if (app.RootVisual != null) Print("RootVisual", app.RootVisual, "");
 app.Stop();
 
 // Each element with the values set on it, then what it holds.
