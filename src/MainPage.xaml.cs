@@ -192,7 +192,7 @@ namespace ClockFace
         {
             DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = new TimeSpan(0, 0, 0, 30, 0);
-            timer.Tick += new EventHandler(Each_Tick);
+            timer.Tick += Each_Tick;
             timer.Start();
         }
         public void Each_Tick(object o, EventArgs sender)
