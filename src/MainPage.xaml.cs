@@ -24,7 +24,7 @@ namespace ClockFace
         /// Hours added to the base time; parsed from the "UTCoffset" parameter and zero when
         /// absent.
         /// </summary>
-        double nbr = 0;
+        double utcOffset = 0;
         string timeZone = "";
 
         public MainPage()
@@ -38,22 +38,22 @@ namespace ClockFace
 
 
             timeZone = GetParam("timeZone");
-            string nbrs = GetParam("UTCoffset");
-            if (nbrs != string.Empty) nbr = Convert.ToDouble(nbrs);
+            string utcOffsetParamValue = GetParam("UTCoffset");
+            if (utcOffsetParamValue != string.Empty) utcOffset = Convert.ToDouble(utcOffsetParamValue);
             // A negative offset is wrapped into 0..24, e.g. -3.5 gives 20.5; shiftMinuteHand keeps
             // the fraction, 0.5.
-            if (nbr < 0) shiftHourHand = 24 + nbr; else shiftHourHand = nbr;
+            if (utcOffset < 0) shiftHourHand = 24 + utcOffset; else shiftHourHand = utcOffset;
             shiftMinuteHand = shiftHourHand - Math.Floor(shiftHourHand);
 
             // Any value other than "local", including absent, means universal time plus the
             // offset.
             if (timeZone != "local")
             {
-                currentDate = DateTime.UtcNow.AddHours(nbr);
+                currentDate = DateTime.UtcNow.AddHours(utcOffset);
             }
             else
             {
-                currentDate = DateTime.Now.AddHours(nbr);
+                currentDate = DateTime.Now.AddHours(utcOffset);
             }
 
             digitalClock.Text = String.Format("{0:ddd HH:mm}", currentDate);
@@ -201,11 +201,11 @@ namespace ClockFace
             // starting hand positions.
             if (timeZone != "local")
             {
-                currentDate = DateTime.UtcNow.AddHours(nbr);
+                currentDate = DateTime.UtcNow.AddHours(utcOffset);
             }
             else
             {
-                currentDate = DateTime.Now.AddHours(nbr);
+                currentDate = DateTime.Now.AddHours(utcOffset);
             }
             digitalClock.Text = String.Format("{0:ddd HH:mm}", currentDate);
         }
