@@ -150,7 +150,7 @@ namespace ClockFace
         {
             string sizeParamValue = GetParam("size");
             string fillParamValue = GetParam("fill");
-            string OpacityParamValue = GetParam("opacity");
+            string opacityParamValue = GetParam("opacity");
             string handParamValue = GetParam("handFill");
             string bgcolorParamValue = GetParam("bgcolor");
             string imageParamValue = GetParam("image");
@@ -161,7 +161,7 @@ namespace ClockFace
             if (sizeParamValue != string.Empty) sizeTransform.ScaleX = Convert.ToDouble(sizeParamValue);
             if (sizeParamValue != string.Empty) sizeTransform.ScaleY = Convert.ToDouble(sizeParamValue);
 
-            if (OpacityParamValue != string.Empty) watch.Opacity = Convert.ToDouble(OpacityParamValue);
+            if (opacityParamValue != string.Empty) watch.Opacity = Convert.ToDouble(opacityParamValue);
             if (fillParamValue != string.Empty) watch.Fill = GetColorFromHexa(fillParamValue);
 
             if (handParamValue != string.Empty) hourHand.Fill = GetColorFromHexa(handParamValue);
@@ -188,14 +188,14 @@ namespace ClockFace
         /// The timer is local; it keeps running through its Tick subscription, and only the readout
         /// is refreshed every 30 seconds, so the text can lag up to that long.
         /// </summary>
-        public void StartTimer(object o, RoutedEventArgs sender)
+        public void StartTimer(object sender, RoutedEventArgs e)
         {
             DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = new TimeSpan(0, 0, 0, 30, 0);
             timer.Tick += Each_Tick;
             timer.Start();
         }
-        public void Each_Tick(object o, EventArgs sender)
+        public void Each_Tick(object sender, EventArgs e)
         {
             // Must match the constructor's time choice so the readout stays consistent with the
             // starting hand positions.
