@@ -181,7 +181,7 @@ namespace ClockFace
             if (fontSizeParamValue == "0.1")
             {
                 DigitalClockRow.Height = new GridLength(0.1);
-                this.userControl.Height = 200;
+                this.userControl.Height = clockHeight;
             }
         }
         /// <summary>
